@@ -79,5 +79,6 @@ namespace CynoFen
 		black = 1,
 		white = -1,
 		empty = 0,
+		gray = 2,
 	}
 }

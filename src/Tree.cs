@@ -184,7 +184,7 @@ namespace CynoFen
 			}
 
 			writeTreeRoot();
-			Sgf.writeLog(this, this.myRootBoard.myGame);
+			Sgf.writeLog(this, myRootBoard.myGame);
 		}
 		public int enlargeTree(int anz)
 		{
