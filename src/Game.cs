@@ -388,6 +388,7 @@ namespace CynoFen
                         if (input.StartsWith("boardsize"))
                         {
                             myBoard.myboardsize = int.Parse(input.Substring(10));
+                            Group.myNeighborCach.Clear();
 
                             Console.WriteLine("=");
                             Console.WriteLine();

@@ -247,8 +247,8 @@ namespace CynoFen
 
 
         /// <summary>
-        /// This cache is keyed by position alone. Positions from boards of different sizes share
-        /// entries, so the first board size seen decides the neighbours for every later one.
+        /// This cache is keyed by position alone, so it holds the neighbours of one board size;
+        /// the GTP boardsize command empties it when it sets a new size.
         /// </summary>
         public static Dictionary<int, Dictionary<int, int>> myNeighborCach = new Dictionary<int, Dictionary<int, int>>();
 
