@@ -279,6 +279,7 @@ namespace CynoFen
 
                         if (input == "final_status_list alive")
                         {
+                            Console.WriteLine("=");
                             foreach (Group thegroup in Tree.myRootBoard.myGroup.Values)
                             {
                                 if (thegroup.dead <= thegroup.alive)
