@@ -489,6 +489,7 @@ namespace CynoFen
                 if (this.doquit)
                 {
                     clear();
+                    return;
                 }
 
                 if (this.doplay)
