@@ -165,10 +165,8 @@ namespace CynoFen.Tests
             using Engine theEngine = new Engine("-gtpm", "-gtpd", "-time1");
             theEngine.ask("boardsize 9");
             theEngine.ask("clear_board");
-            theEngine.send("genmove b");
 
-            List<string> theLines = theEngine.reply();
-            Assert.StartsWith("# =move 001 ", theLines[0]);
+            Assert.StartsWith("# =move 001 ", theEngine.ask("genmove b")[0]);
             Assert.Matches("^=[A-HJ][1-9]$", theEngine.reply().Single());
         }
     }
