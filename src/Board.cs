@@ -666,8 +666,9 @@ namespace CynoFen
             foreach (int thepos in myEmptyFields)
             {
                 // alsoChecked is set inside checkPositionAsMove when the point just tested had
-                // this later empty neighbour; that neighbour is accepted without its own check.
-                if (thepos == alsoChecked)
+                // this later empty neighbour; that neighbour is accepted without its own check
+                // unless it is a seki liberty.
+                if (thepos == alsoChecked && !sekiLibs.ContainsKey(thepos))
                 {
                     moves[thepos] = thepos;
                     continue;
@@ -676,7 +677,7 @@ namespace CynoFen
 
                 if (moveisok)
                 {
-                    if (!isinitialmove || checkNoSuperKo(thepos))
+                    if (!isinitialmove || checkNoSuperKo(thepos, thecolor))
                     {
                         moves[thepos] = thepos;
                     }
@@ -690,7 +691,7 @@ namespace CynoFen
         /// of a single friendly first-line stone whose other liberty touches only friendly stones.
         /// Everywhere else it returns true.
         /// </summary>
-        private bool checkNoSuperKo(int pos)
+        private bool checkNoSuperKo(int pos, color thecolor)
         {
             // Distance from the nearest edge, folded at the centre; 0 means the first line. On
             // 9x9, column 8 gives 4-|8-4|=0.
@@ -703,7 +704,7 @@ namespace CynoFen
                     Group dying = null;
                     foreach (int neipos in Group.getNeighbors(pos, myboardsize).Keys)
                     {
-                        if (myGroupPosition.ContainsKey(neipos) && myGroup[myGroupPosition[neipos]].myColor == mytoMove)
+                        if (myGroupPosition.ContainsKey(neipos) && myGroup[myGroupPosition[neipos]].myColor == thecolor)
                         {
                             if (dying == null)
                             {
@@ -739,7 +740,7 @@ namespace CynoFen
                                 {
                                     return true;
                                 }
-                                if (myGroup[myGroupPosition[neipos]].myColor != mytoMove)
+                                if (myGroup[myGroupPosition[neipos]].myColor != thecolor)
                                 {
                                     return true;
                                 }
@@ -1036,7 +1037,8 @@ namespace CynoFen
         {
             // Returns the first dame point: a non-eye liberty of a probably-alive group that
             // touches a probably-alive opponent group and is a legal move. Otherwise themove is
-            // passed back unchanged.
+            // passed back unchanged. The alsoChecked hint of an earlier scan is cleared first.
+            alsoChecked = -1;
             foreach (Group thegroup in myGroup.Values)
             {
                 if (thegroup.alivestat > 0.5)
@@ -1475,6 +1477,9 @@ namespace CynoFen
         private int getPlayOutMove(Tree theTree)
         {
             int playout;
+            // The static alsoChecked hint left over from an earlier scan is cleared, so it can't
+            // approve a move by mistake.
+            alsoChecked = -1; // a first line group cannot have a single connection move to its real neighbors
             // With one empty point left, only that point is tested; with none, the side passes.
             if (myEmptyFields.Count < 2)
             {
@@ -1488,9 +1493,6 @@ namespace CynoFen
                 }
                 return -1;
             }
-            // The static alsoChecked hint left over from an earlier scan is cleared, so it can't
-            // approve a move by mistake.
-            alsoChecked = -1; // a first line group cannot have a single connection move to its real neighbors
             lastMove = -1;
             if (mymovehistory.Count > 0)
             {
@@ -2325,12 +2327,12 @@ namespace CynoFen
         /// </summary>
         private void getSaveMoves(int reqlibs)
         {
+            savemoves1.Clear();
+            capturesave.Clear();
             if (lastMove < 0)
             {
                 return;
             }
-            savemoves1.Clear();
-            capturesave.Clear();
             int maxlib = 0;
             List<int> imChecked = new List<int>();
             if (!ownAroundLastGroup.ContainsKey(reqlibs))

@@ -170,6 +170,7 @@ namespace CynoFen
                         doplay = false;
                     }
                     doafter1pass = true;
+                    myBoard.changemycolortoMove();
                     refreshRootTree(0, true);
                     continue;
                 }
@@ -524,6 +525,10 @@ namespace CynoFen
                             refreshRootTree(Sgf.get_Move_Position(theplaystr, myBoard.myboardsize), false);
                         }
                         
+                        // theletterstr and thenumberstr are never filled, so the reply is "=" followed
+                        // by the colour letter.
+                        Console.WriteLine("=" + thecolorstr + " " + theletterstr + thenumberstr);
+                        Console.WriteLine();
                     }
                     catch (Exception err)
                     {
@@ -537,11 +542,6 @@ namespace CynoFen
                             " Error: " + err.Message);
                         Console.WriteLine();
                     }
-
-                    // theletterstr and thenumberstr are never filled, so the reply is "=" followed
-                    // by the colour letter.
-                    Console.WriteLine("=" + thecolorstr + " " + theletterstr + thenumberstr);
-                    Console.WriteLine();
                 }
 
                 if (this.dogen)

@@ -15,8 +15,8 @@ namespace CynoFen
 				foreach (string arg in args)
 				{
 					// Every option is cut to its first five characters, so an argument shorter
-					// than five throws, and "-time30" matches "-time" with the number after it.
-					switch (arg.ToLower().Substring(0, 5))
+					// than five matches nothing, and "-time30" matches "-time" with the number after it.
+					switch (arg.ToLower().Substring(0, Math.Min(5, arg.Length)))
 					{
 						case "-gtpm":
 							theGame.myisGTP = true;

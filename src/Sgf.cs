@@ -55,10 +55,16 @@ namespace CynoFen
 			}
 			catch
 			{
-				// If the first folder fails, the log goes to a second folder; an error there is
-				// not caught.
+				// If the first folder fails, the log goes to a second folder; if that fails too,
+				// the line is dropped and the game goes on.
 				fileName = "c:\\xxx\\CynoFen\\sgf\\" + theGame.myName + ".log";
-				File.AppendAllText(fileName, Game.chatstring(Tree.myRootBoard.myGame) + System.Environment.NewLine);
+				try
+				{
+					File.AppendAllText(fileName, Game.chatstring(Tree.myRootBoard.myGame) + System.Environment.NewLine);
+				}
+				catch
+				{
+				}
 			}
 		}
 	}

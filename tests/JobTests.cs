@@ -44,7 +44,7 @@ namespace CynoFen.Tests
         [Fact]
         public void gtpIdentificationIsAnswered()
         {
-            using Engine theEngine = new Engine("-gtpm");
+            using Engine theEngine = new Engine("-gtpm", "-v");
 
             Assert.Equal(new[] { "=cynofen" }, theEngine.ask("name"));
             Assert.Equal(new[] { "=0.644, Have a nice game :-) " }, theEngine.ask("version"));
@@ -87,7 +87,6 @@ namespace CynoFen.Tests
             Assert.StartsWith("=move 002 ", File.ReadAllText(theLog));
 
             Assert.StartsWith("? arg: play b", theEngine.ask("play b").Single());
-            theEngine.reply();
             Assert.Equal(new[] { "=2" }, theEngine.ask("protocol_version"));
         }
 

@@ -79,6 +79,35 @@ namespace CynoFen.Tests
         }
 
         [Fact]
+        public void aPassInSelfPlayHandsTheMoveToTheOtherSide()
+        {
+            // Black has no legal move; white alone can capture the corner stone at (0,1).
+            Board theBoard = newBoard();
+            place(theBoard, color.black, at(0, 0));
+            for (int point = 0; point < 81; point++)
+            {
+                if (point != at(0, 0) && point != at(0, 1) && point != at(4, 4) && point != at(8, 8))
+                {
+                    theBoard.place(point, color.white);
+                }
+            }
+            theBoard.myGame.play();
+
+            Assert.Equal(color.white, theBoard.myGroup[theBoard.myGroupPosition[at(0, 1)]].myColor);
+        }
+
+        [Fact]
+        public void aLogLineThatCanBeWrittenNowhereIsDropped()
+        {
+            // Neither log folder exists for this name, so both writes fail.
+            Board theBoard = newBoard();
+            theBoard.myGame.theRoot = new Tree(null, theBoard);
+            theBoard.myGame.myName = "missing/folder";
+
+            Sgf.writeLog(theBoard.myGame.theRoot, theBoard.myGame);
+        }
+
+        [Fact]
         public void sgfVerticesSkipTheLetterI()
         {
             Assert.Equal(80, Sgf.get_Move_Position("J9", 9));
