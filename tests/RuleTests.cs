@@ -81,7 +81,7 @@ namespace CynoFen.Tests
         [Fact]
         public void aPassInSelfPlayHandsTheMoveToTheOtherSide()
         {
-            // Black has no legal move; white alone can capture the corner stone at (0,1).
+            // Black has no legal move; white alone can play (0,1), capturing the corner stone.
             Board theBoard = newBoard();
             place(theBoard, color.black, at(0, 0));
             for (int point = 0; point < 81; point++)
