@@ -10,40 +10,32 @@ namespace CynoFen
 
 		public static string get_Sgf_Position(int themove, int boardsize)
 		{
-			string result;
 			int row;
 			int col;
 			// The quotient becomes the number and the remainder the letter; on 9x9, move 20 gives
 			// "C3".
-			col = themove / boardsize + 1;
-			row = themove % boardsize;
+			row = themove / boardsize + 1;
+			col = themove % boardsize;
 			// The letter table has no "i", so column nine prints as "J".
-			result = Sgf.k_gtp_koordinaten.Substring(row, 1).ToUpper() + col.ToString();
-			return result;
+			return Sgf.k_gtp_koordinaten.Substring(col, 1).ToUpper() + row.ToString();
 		}
 
 		public static string get_Sgf_Position_formated(int themove, int boardsize)
 		{
-			string result;
 			int row;
 			int col;
-			col = themove / boardsize + 1;
-			row = themove % boardsize;
+			row = themove / boardsize + 1;
+			col = themove % boardsize;
 			// Padding to two digits makes "C3" read "C03" so positions line up.
-			result = Sgf.k_gtp_koordinaten.Substring(row, 1).ToUpper() + col.ToString("00");
-			return result;
+			return Sgf.k_gtp_koordinaten.Substring(col, 1).ToUpper() + row.ToString("00");
 		}
 
 		public static int get_Move_Position(string sgfPosition, int boardsize)
 		{
-			string temp = sgfPosition.Substring(0, 1).ToLower();
 			// An unknown letter gives -1 here, which still yields a position one lower.
-			int row = Sgf.k_gtp_koordinaten.IndexOf(temp);
-			sgfPosition = sgfPosition.Substring(1).Trim();
-			temp = sgfPosition;
-			int col = int.Parse(temp);
-			int iguess = (col - 1) * boardsize + row;
-			return iguess;
+			int col = Sgf.k_gtp_koordinaten.IndexOf(sgfPosition.Substring(0, 1).ToLower());
+			int row = int.Parse(sgfPosition.Substring(1).Trim());
+			return (row - 1) * boardsize + col;
 		}
 
 		public static void writeLog(Tree theTree, Game theGame)
