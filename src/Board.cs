@@ -248,8 +248,7 @@ namespace CynoFen
             }
             x = x / thekilled.myFields.Count;
             y = y / thekilled.myFields.Count;
-            int pos2 = (int)Math.Round(x) + (int)Math.Round(y) * myboardsize;
-            return pos2;
+            return (int)Math.Round(x) + (int)Math.Round(y) * myboardsize;
         }
 
         /// <summary>
@@ -880,14 +879,12 @@ namespace CynoFen
         {
             // Shallow copy: the keys and values are ints, so the copy is independent of the
             // original.
-            Dictionary<int, int> newDict = new Dictionary<int, int>(theDictToCopy);
-            return newDict;
+            return new Dictionary<int, int>(theDictToCopy);
         }
         public static Dictionary<int, List<int>> DictCopy3(Dictionary<int, List<int>> theDictToCopy)
         {
             // Only the dictionary is copied; both dictionaries share the same inner lists.
-            Dictionary<int, List<int>> newDict = new Dictionary<int, List<int>>(theDictToCopy);
-            return newDict;
+            return new Dictionary<int, List<int>>(theDictToCopy);
         }
 
         /// <summary>
@@ -1075,13 +1072,11 @@ namespace CynoFen
         }
         public int getx(int pos)
         { //calculates the distance from an edge
-            int xIndex = myboardsize / 2 - Math.Abs(pos % myboardsize - myboardsize / 2);
-            return xIndex;
+            return myboardsize / 2 - Math.Abs(pos % myboardsize - myboardsize / 2);
         }
         public int gety(int pos)
         { //calculates the distance from an edge
-            int yIndex = myboardsize / 2 - Math.Abs(pos / myboardsize - myboardsize / 2);
-            return yIndex;
+            return myboardsize / 2 - Math.Abs(pos / myboardsize - myboardsize / 2);
         }
         //get euclidian distance between a and b
         public double getdistance(int a, int b)
@@ -1539,8 +1534,7 @@ namespace CynoFen
                         }
                     }
                     if (CenterOfDeadShapeMove > -1) {
-                        int dumkill = CenterOfDeadShapeMove;
-                        return dumkill;    
+                        return CenterOfDeadShapeMove;
                     }
                     CenterOfDeadShapeMove = -1;   
                 }

@@ -147,9 +147,7 @@ namespace CynoFen
                     whitecount++;
                 }
                 Console.WriteLine("White: " + whitecount.ToString() + " Black: " + blackcount.ToString());
-                int newsize = myBoard.myboardsize;
-                Board aboard = new Board(newsize, this);
-                myBoard = aboard;
+                myBoard = new Board(myBoard.myboardsize, this);
                 myBoard.initBoard();
             }
         }
@@ -655,9 +653,7 @@ namespace CynoFen
                 string bias = "--.-- ";
                 if (Tree.myStartposBiasCache.ContainsKey(0) && Tree.myStartposBiasCache[0].ContainsKey(node.pos))
                 {
-                    double tmp;
-                    tmp = Tree.myStartposBiasCache[0][node.pos];
-                    bias = tmp.ToString("+0.00;-0.00") + " ";
+                    bias = Tree.myStartposBiasCache[0][node.pos].ToString("+0.00;-0.00") + " ";
                 }
 
                 thepath = thepath + "(" + node.vorkommen.ToString("0000") + " of "

@@ -163,8 +163,7 @@ namespace CynoFen
 
         public  static Dictionary<int, int> DictCopy(Dictionary<int, int> theDictToCopy)
         {
-            Dictionary<int, int> copy = new Dictionary<int, int>(theDictToCopy);
-            return copy;
+            return new Dictionary<int, int>(theDictToCopy);
         }
          /// <summary>
          /// Only stones and eyes are cleared, and the group is dropped from board.myGroup.
@@ -181,9 +180,6 @@ namespace CynoFen
         public static Dictionary<int, int> getNeighbors_rad_no_cache(int position, Board theBoard, int radius)
         {
             int boardsize = theBoard.myboardsize;
-            // The key packs radius and point into one int. On a 19x19 board, radius 2 at point 40
-            // gives 2*361+40 = 762.
-            int key = radius * boardsize * boardsize + position;
       		
 
             Dictionary<int, int> neighbors = new Dictionary<int, int>();
@@ -215,6 +211,8 @@ namespace CynoFen
         public static Dictionary<int, int> getNeighbors_rad(int position, Board theBoard, int radius)
         {
             int boardsize = theBoard.myboardsize;
+            // The key packs radius and point into one int. On a 19x19 board, radius 2 at point 40
+            // gives 2*361+40 = 762.
             int key = radius * boardsize * boardsize + position;
 
             if (myRadCache.ContainsKey(key))

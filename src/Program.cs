@@ -61,7 +61,6 @@ namespace CynoFen
 		{
 			while (true)
 			{
-				Game theGame = it as Game;
 				// A new line is read only after the previous one has been consumed and myInput
 				// reset to empty, so input is never overwritten.
 				if (Game.myInput == string.Empty)

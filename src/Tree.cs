@@ -455,7 +455,7 @@ namespace CynoFen
 			{
 				double mybeta = Tree.getbeta(entry);
 				chat = chat + "#" + entry.pos.ToString("000") + ": gew:" + entry.gewonnen.ToString("0000") + " vor:" + entry.vorkommen.ToString("0000") + " q:" + ((double)entry.gewonnen / entry.vorkommen).ToString("0.000") +
-				" geR:" + ((int)(entry.gewonnen_RAVE)).ToString("00000") + " voR:" + ((int)(entry.vorkommen_RAVE)).ToString("00000") + " q:" + ((double)(entry.gewonnen_RAVE) / (entry.vorkommen_RAVE)).ToString("0.000") + " wer:" + entry.wert.ToString("0.000") + " beta:" + mybeta.ToString("0.000") + "/";
+				" geR:" + entry.gewonnen_RAVE.ToString("00000") + " voR:" + entry.vorkommen_RAVE.ToString("00000") + " q:" + ((double)entry.gewonnen_RAVE / entry.vorkommen_RAVE).ToString("0.000") + " wer:" + entry.wert.ToString("0.000") + " beta:" + mybeta.ToString("0.000") + "/";
 			}
 			return chat;
 		}
@@ -464,8 +464,7 @@ namespace CynoFen
 			// Share of the RAVE estimate, from vorkommen_RAVE (vR) and vorkommen (v). With vR=100,
 			// v=10 and b=0.006: 4*b*b*vR*v = 0.144, so beta = 100/110.144, about 0.908. It falls
 			// toward 0 as real visits grow and is 0 while vR is 0.
-			double mybeta = cNode.vorkommen_RAVE / (cNode.vorkommen_RAVE + cNode.vorkommen + 4.0 * Tree.b * Tree.b * cNode.vorkommen_RAVE * cNode.vorkommen);
-			return mybeta;
+			return cNode.vorkommen_RAVE / (cNode.vorkommen_RAVE + cNode.vorkommen + 4.0 * Tree.b * Tree.b * cNode.vorkommen_RAVE * cNode.vorkommen);
 		}
 		void writemovePath(Tree theNode)
 		{
@@ -648,8 +647,7 @@ namespace CynoFen
 				{
 					if (playOutBoard.myGroup[playOutBoard.myGroupPosition[lastpos]].myLibs.Count == 1) //a change in liberties of last move is caughted by playout, change for Treemode1, so included here
 					{
-						KeyValuePair<int, int> last_free_capture_Lib = playOutBoard.myGroup[playOutBoard.myGroupPosition[lastpos]].myLibs.ElementAt(0);
-						mytreecapture = last_free_capture_Lib.Key;
+						mytreecapture = playOutBoard.myGroup[playOutBoard.myGroupPosition[lastpos]].myLibs.ElementAt(0).Key;
 					}
 				}
 				mylastStartpos = myStartpos;
@@ -1193,8 +1191,7 @@ namespace CynoFen
 					{
 						if (GetBiasForTreeSelect19(pos) < 0)
 						{
-							double bonus = GetBiasForTreeSelect19(pos);
-							Console.Write(bonus.ToString("0.0"));
+							Console.Write(GetBiasForTreeSelect19(pos).ToString("0.0"));
 						}
 						else
 						{
