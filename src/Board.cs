@@ -45,7 +45,7 @@ namespace CynoFen
         public int myKoField;
         public Game myGame;
         public static Dictionary<int, int> neis = new Dictionary<int, int>();
-        public static List<int> opps = new List<int>();
+        public static List<int> freeneis = new List<int>();
         public double myResult;
         public color myWinner;
         public color mytoMove;
@@ -1171,15 +1171,15 @@ namespace CynoFen
                 }
                 else
                 {
-                    string testor0 = myGroup[myGroupPosition[pos]].myColor.ToString().Substring(0, 1);
+                    string stoneletter = myGroup[myGroupPosition[pos]].myColor.ToString().Substring(0, 1);
                     if (mymovehistory.Count > 0 && pos == mymovehistory.Last())
                     {
-                        testor0 = testor0.ToUpper();
+                        stoneletter = stoneletter.ToUpper();
                     }
-                    out1 += testor0;
+                    out1 += stoneletter;
 
-                    int testor = myGroup[myGroupPosition[pos]].getLibertyCount(this);
-                    out2 += testor.ToString().Substring(testor.ToString().Length - 1);
+                    int libcount = myGroup[myGroupPosition[pos]].getLibertyCount(this);
+                    out2 += libcount.ToString().Substring(libcount.ToString().Length - 1);
                     out4 += myGroupPosition[pos].ToString().Substring(myGroupPosition[pos].ToString().Length - 1);
                 }
 
@@ -1636,34 +1636,34 @@ namespace CynoFen
         // when only one neighbor, try to connect to its own neighbors
         private void getConnectMoves()
         {
-            // hasthemandall holds the stone groups next to the last move other than its own group;
-            // hasall holds the empty points next to it.
-            List<int> hasthemandall = new List<int>();
-            List<int> hasall = new List<int>();
+            // neighborgroups holds the stone groups next to the last move other than its own group;
+            // emptyneighbors holds the empty points next to it.
+            List<int> neighborgroups = new List<int>();
+            List<int> emptyneighbors = new List<int>();
             // play in between to connect
             foreach (int negipos in Group.getNeighbors(lastMove, myboardsize).Keys)
             {
                 if (!myGroupPosition.ContainsKey(negipos))
                 {
-                    hasall.Add(negipos);
+                    emptyneighbors.Add(negipos);
                 }
                 else
                 {
                     if (myGroupPosition[negipos] != lastGroup.myposition)
                     {
-                        if (hasthemandall.Count == 0 || !hasthemandall.Contains(myGroupPosition[negipos]))
+                        if (neighborgroups.Count == 0 || !neighborgroups.Contains(myGroupPosition[negipos]))
                         {
-                            hasthemandall.Add(myGroupPosition[negipos]);
+                            neighborgroups.Add(myGroupPosition[negipos]);
                         }
                     }
                 }
             }
             // try connect
-            if (hasthemandall.Count == 2 && hasall.Count > 0)
+            if (neighborgroups.Count == 2 && emptyneighbors.Count > 0)
             {
-                foreach (int pos in hasall)
+                foreach (int pos in emptyneighbors)
                 {
-                    if (myGroup[hasthemandall[1]].myLibs.ContainsKey(pos) && myGroup[hasthemandall[0]].myLibs.ContainsKey(pos))
+                    if (myGroup[neighborgroups[1]].myLibs.ContainsKey(pos) && myGroup[neighborgroups[0]].myLibs.ContainsKey(pos))
                     {
                         if (checkPositionAsMove(mytoMove, pos))
                         {
@@ -1677,9 +1677,9 @@ namespace CynoFen
                 if (savemoves1.Count == 0)
                 {
                     // try to find a common lib (without lib-test) and play it
-                    foreach (int pos in myGroup[hasthemandall[1]].myLibs.Keys)
+                    foreach (int pos in myGroup[neighborgroups[1]].myLibs.Keys)
                     {
-                        if (myGroup[hasthemandall[0]].myLibs.ContainsKey(pos))
+                        if (myGroup[neighborgroups[0]].myLibs.ContainsKey(pos))
                         {
                             if (checkPositionAsMove(mytoMove, pos))
                             {
@@ -1693,13 +1693,13 @@ namespace CynoFen
                 }
                 if (savemoves1.Count == 0) // oh well, lets be generous :D
                 {
-                    foreach (int pos in hasall)
+                    foreach (int pos in emptyneighbors)
                     {
-                        foreach (int posof22 in Group.getNeighbors(pos, myboardsize).Keys)
+                        foreach (int posnei in Group.getNeighbors(pos, myboardsize).Keys)
                         {
-                            if (myGroup[hasthemandall[1]].myLibs.ContainsKey(posof22) || myGroup[hasthemandall[1]].myLibs.ContainsKey(pos))
+                            if (myGroup[neighborgroups[1]].myLibs.ContainsKey(posnei) || myGroup[neighborgroups[1]].myLibs.ContainsKey(pos))
                             {
-                                if (myGroup[hasthemandall[0]].myLibs.ContainsKey(posof22) || myGroup[hasthemandall[0]].myLibs.ContainsKey(pos))
+                                if (myGroup[neighborgroups[0]].myLibs.ContainsKey(posnei) || myGroup[neighborgroups[0]].myLibs.ContainsKey(pos))
                                 {
                                     if (checkPositionAsMove(mytoMove, pos))
                                     {
@@ -1716,29 +1716,29 @@ namespace CynoFen
             }
             // Only one other group beside the last move: look for a point that shares liberties
             // with a third friendly group, to link up with it.
-            if (savemoves1.Count == 0 && hasthemandall.Count == 1 && hasall.Count > 0)
+            if (savemoves1.Count == 0 && neighborgroups.Count == 1 && emptyneighbors.Count > 0)
             {
                 // play next to another group's lib
-                foreach (int negipos in hasall)
+                foreach (int negipos in emptyneighbors)
                 {
                     foreach (int negineg in Group.getNeighbors(negipos, myboardsize).Keys)
                     {
-                        if (myGroupPosition.ContainsKey(negineg) && myGroupPosition[negineg] != hasthemandall[0] && myGroup[myGroupPosition[negineg]].myColor == mytoMove)
+                        if (myGroupPosition.ContainsKey(negineg) && myGroupPosition[negineg] != neighborgroups[0] && myGroup[myGroupPosition[negineg]].myColor == mytoMove)
                         {
-                            foreach (int libearoundregitheothergroup in myGroup[hasthemandall[0]].myLibs.Keys)
+                            foreach (int grouplib in myGroup[neighborgroups[0]].myLibs.Keys)
                             {
-                                if (myGroup[myGroupPosition[negineg]].myLibs.ContainsKey(libearoundregitheothergroup))
+                                if (myGroup[myGroupPosition[negineg]].myLibs.ContainsKey(grouplib))
                                 {
-                                    if (checkPositionAsMove(mytoMove, libearoundregitheothergroup))
+                                    if (checkPositionAsMove(mytoMove, grouplib))
                                     {
-                                        if (Group.getLibertyCount_full(libearoundregitheothergroup, this, 1) > 1)
+                                        if (Group.getLibertyCount_full(grouplib, this, 1) > 1)
                                         {
-                                            savemoves1[libearoundregitheothergroup] = libearoundregitheothergroup;
+                                            savemoves1[grouplib] = grouplib;
                                         }
                                     }
                                 }
                                 int neicount = 0;
-                                foreach (int helppos in Group.getNeighbors(libearoundregitheothergroup, myboardsize).Keys)
+                                foreach (int helppos in Group.getNeighbors(grouplib, myboardsize).Keys)
                                 {
                                     if (myGroup[myGroupPosition[negineg]].myLibs.ContainsKey(helppos))
                                     {
@@ -1747,11 +1747,11 @@ namespace CynoFen
                                 }
                                 if (neicount > 1)
                                 {
-                                    if (checkPositionAsMove(mytoMove, libearoundregitheothergroup))
+                                    if (checkPositionAsMove(mytoMove, grouplib))
                                     {
-                                        if (Group.getLibertyCount_full(libearoundregitheothergroup, this, 1) > 1)
+                                        if (Group.getLibertyCount_full(grouplib, this, 1) > 1)
                                         {
-                                            savemoves1[libearoundregitheothergroup] = libearoundregitheothergroup;
+                                            savemoves1[grouplib] = grouplib;
                                         }
                                     }
 
@@ -1764,26 +1764,26 @@ namespace CynoFen
 
                 }
             }
-            if (savemoves1.Count == 0 && hasthemandall.Count == 1 && hasall.Count > 0)
+            if (savemoves1.Count == 0 && neighborgroups.Count == 1 && emptyneighbors.Count > 0)
             {
                 // play next to another group's lib
-                foreach (int negipos in hasall)
+                foreach (int negipos in emptyneighbors)
                 {
                     foreach (int negineg in Group.getNeighbors(negipos, myboardsize).Keys)
                     {
-                        if (myGroupPosition.ContainsKey(negineg) && myGroupPosition[negineg] != hasthemandall[0] && myGroup[myGroupPosition[negineg]].myColor == mytoMove)
+                        if (myGroupPosition.ContainsKey(negineg) && myGroupPosition[negineg] != neighborgroups[0] && myGroup[myGroupPosition[negineg]].myColor == mytoMove)
                         {
                             if (checkPositionAsMove(mytoMove, negipos))
                             {
                                 if (Group.getLibertyCount_full(negipos, this, 1) > 1)
                                 {
-                                    foreach (int fieldaroundregitheothergroup in myGroup[hasthemandall[0]].myFields.Keys)
+                                    foreach (int groupfield in myGroup[neighborgroups[0]].myFields.Keys)
                                     {
                                         // The field must be within squared distance 8 of the
                                         // friendly stone, so no more than a knight's move or 2-2
                                         // diagonal, and within squared distance 2 of the move, so
                                         // adjacent or diagonal.
-                                        if (getdistance_int(fieldaroundregitheothergroup, negineg) < 9 && getdistance_int(fieldaroundregitheothergroup, negipos) < 3)
+                                        if (getdistance_int(groupfield, negineg) < 9 && getdistance_int(groupfield, negipos) < 3)
                                         {
                                             savemoves1[negipos] = negipos;
                                             break;
@@ -2226,10 +2226,10 @@ namespace CynoFen
                                 foreach (int larger in myGroup[same].myLibs.Keys)
                                 {
                                     //is that a real hane?
-                                    int sro = Group.getLibertyCount_full(larger, this, lastGroup.myLibs.Count + 1);
-                                    if (sro >= lastGroup.myLibs.Count + 1)
+                                    int newlibs = Group.getLibertyCount_full(larger, this, lastGroup.myLibs.Count + 1);
+                                    if (newlibs >= lastGroup.myLibs.Count + 1)
                                     {
-                                        bool sth = false;
+                                        bool genuinekill = false;
                                         if (Group.getLibertyCount(larger, this) == 1) //other group gets killed
                                         { // check for genuine kill
 
@@ -2239,17 +2239,17 @@ namespace CynoFen
                                                 {
                                                     if (myGroup[myGroupPosition[emptyn]].myColor != mytoMove)
                                                     {
-                                                        sth = true;
+                                                        genuinekill = true;
                                                         break;
                                                     }
                                                 }
                                             }
 
                                         }
-                                        if (sth)
+                                        if (genuinekill)
                                         {
-                                            maxlib = sro;
-                                            hanemoves[larger] = sro;
+                                            maxlib = newlibs;
+                                            hanemoves[larger] = newlibs;
                                         }
                                     }
                                 }
@@ -2281,13 +2281,13 @@ namespace CynoFen
                             {
                                 continue;
                             }
-                            int sro = Group.getLibertyCount_full(sp, this, maxlib); // hane is 4, normal 3
-                            if (sro <= lastGroup.myLibs.Count - 1 || sro < maxlib)
+                            int newlibs = Group.getLibertyCount_full(sp, this, maxlib); // hane is 4, normal 3
+                            if (newlibs <= lastGroup.myLibs.Count - 1 || newlibs < maxlib)
                             {
                                 continue;
                             }
-                            maxlib = sro;
-                            hanemoves[sp] = sro;
+                            maxlib = newlibs;
+                            hanemoves[sp] = newlibs;
                         }
                     }
                 }
@@ -2374,13 +2374,13 @@ namespace CynoFen
                 {
                     foreach (int neilibs in nei.myLibs.Keys)
                     {
-                        int sro = Group.getLibertyCount_full(neilibs, this, nei.myLibs.Count - 1);
-                        if (sro >= maxlib && sro > nei.myLibs.Count - 1)
+                        int newlibs = Group.getLibertyCount_full(neilibs, this, nei.myLibs.Count - 1);
+                        if (newlibs >= maxlib && newlibs > nei.myLibs.Count - 1)
                         {
                             if (checkPositionAsMove(mytoMove, neilibs))
                             {
-                                maxlib = sro;
-                                capturesave[neilibs] = sro;
+                                maxlib = newlibs;
+                                capturesave[neilibs] = newlibs;
                             }
                         }
                     }
@@ -2394,13 +2394,13 @@ namespace CynoFen
             {
                 if (checkPositionAsMove(mytoMove, poss))
                 {
-                    int sro = Group.getLibertyCount_full(poss, this, howmany + 1);
-                    if (sro >= maxlib && sro > howmany+1)
+                    int newlibs = Group.getLibertyCount_full(poss, this, howmany + 1);
+                    if (newlibs >= maxlib && newlibs > howmany+1)
                     {
-                        maxlib = sro;
-                        savemoves1[poss] = sro;
+                        maxlib = newlibs;
+                        savemoves1[poss] = newlibs;
                     }
-                    else if (sro == 1) // atari back in corner
+                    else if (newlibs == 1) // atari back in corner
                     {
                         foreach (int nei in Group.getNeighbors(poss, myboardsize).Keys)
                         {
@@ -2473,13 +2473,13 @@ namespace CynoFen
         public bool isEmptyTriangle(int pos)
         {
             neis.Clear();
-            opps.Clear();
+            freeneis.Clear();
             bool empty = false;
             foreach (int nei in Group.getNeighbors(pos, myboardsize).Keys)
             {
                 if (!myGroupPosition.ContainsKey(nei))
                 {
-                    opps.Add(nei);
+                    freeneis.Add(nei);
                     continue;
                 }
                 if (myGroup[myGroupPosition[nei]].myColor == mytoMove)
@@ -2493,11 +2493,11 @@ namespace CynoFen
             }
             if (neis.Count > 0)
             {
-                foreach (int opp in opps)
+                foreach (int free in freeneis)
                 {
                     foreach (int nei in neis.Values)
                     {
-                        if (myGroup[nei].myLibs.ContainsKey(opp))
+                        if (myGroup[nei].myLibs.ContainsKey(free))
                         {
                             empty = true;
                             break;
