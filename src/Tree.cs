@@ -165,8 +165,8 @@ namespace CynoFen
 					// best child leads the second by more than that, the second cannot catch up
 					// and the search stops. When no time has elapsed yet, the double division
 					// gives infinity and the search does not stop.
-					double plyf = ((1000d * myRootBoard.myGame.mysecondstothink - myStopwatch.ElapsedMilliseconds) * anz / myStopwatch.ElapsedMilliseconds);
-					if (mdiff > plyf)
+					double playoutsleft = ((1000d * myRootBoard.myGame.mysecondstothink - myStopwatch.ElapsedMilliseconds) * anz / myStopwatch.ElapsedMilliseconds);
+					if (mdiff > playoutsleft)
 					{
 						stopf = true;
 					}
@@ -603,7 +603,7 @@ namespace CynoFen
 			bool capflag = false;
 
 			//bonus parameters
-			double barround = 0;
+			double bias = 0;
 			int lastpos = -1;
 
 			// lastpos is the last move in the playout if any, otherwise the last game move. It
@@ -656,7 +656,7 @@ namespace CynoFen
 			{
 				// Capturing at the last move's only liberty is worth more close to the root:
 				// 10/anpassung/2 at depth 0.
-				barround += (10 / anpassung) / (myStartpos + 2);
+				bias += (10 / anpassung) / (myStartpos + 2);
 			}
          
 			// Distance to the nearest edge in columns (xi) and rows (yi). On a 19 board, column 2
@@ -733,14 +733,14 @@ namespace CynoFen
 							{
 								if (adjgroups)
 								{
-									//Negative barround if nice point is facing second stone to save.
-									barround = barround - 5 / anpassung;
+									//Negative bias if nice point is facing second stone to save.
+									bias = bias - 5 / anpassung;
 								}
 							}
-							barround = barround + 5 / anpassung;
+							bias = bias + 5 / anpassung;
 							if (lastGroup.myLibs.ContainsKey(pos))
 							{
-								barround = barround + 1 / anpassung;
+								bias = bias + 1 / anpassung;
 							}
 						}
 					}
@@ -748,7 +748,7 @@ namespace CynoFen
 					{
 						if (myMoveHistory.Count < myRootBoard.myboardsize * myRootBoard.myboardsize / 5)
 						{
-							barround -= 0.9 / anpassung;
+							bias -= 0.9 / anpassung;
 						}
 					}
 					// Each opposing group near the last move is looked at once. Atari situations
@@ -774,7 +774,7 @@ namespace CynoFen
 									{
 										if (playOutBoard.myGroup[playOutBoard.myGroupPosition[neighborpos]].myFields.Count > 1 || Group.getLibertyCount(pos, playOutBoard) > 0)
 										{
-											barround += 5 / anpassung;
+											bias += 5 / anpassung;
 											capflag = true;
 										}
 									}
@@ -785,26 +785,26 @@ namespace CynoFen
 									int libsfull = Group.getLibertyCount_full(pos, myRootBoard, 3);
 									if (libsfull > 2)
 									{
-										barround += 1 / anpassung;
+										bias += 1 / anpassung;
 										capflag = true;
 									}
 									if (libsfull > 3)
 									{
-										barround += 3 / anpassung;
+										bias += 3 / anpassung;
 										if (libs == 3)
 										{
-											barround += 5 / anpassung;
+											bias += 5 / anpassung;
 										}
 										capflag = true;
 									}
 									if (libsfull == 1)
 									{
-										barround -= 3 / anpassung;
+										bias -= 3 / anpassung;
 										capflag = true;
 									}
 									if (enemyGroup.myFields.Count > 1 && libsfull <= 2)
 									{
-										barround -= 10 / anpassung;
+										bias -= 10 / anpassung;
 										capflag = true;
 									}
 								}
@@ -838,7 +838,7 @@ namespace CynoFen
 								{
 									if (ownxi > 1 && ownyi > 1 && Group.getLibertyCount(pos, playOutBoard) == 3)
 									{
-										barround += 3 / anpassung;
+										bias += 3 / anpassung;
 										capflag = true;
 									}
 								}
@@ -904,7 +904,7 @@ namespace CynoFen
 								}
 								if (twoowngroups)
 								{
-									barround += 3 / anpassung;
+									bias += 3 / anpassung;
 									capflag = true;
 								}
 							}
@@ -915,21 +915,21 @@ namespace CynoFen
 				{
 					if (yi > 1)
 					{
-						barround += radiusbonus / anpassung;
+						bias += radiusbonus / anpassung;
 					}
 				}
 				if (yi == 2 || yi == 3)
 				{
 					if (xi > 1)
 					{
-						barround += radiusbonus / anpassung;
+						bias += radiusbonus / anpassung;
 					}
 				}
 				if (yi == 2 || yi == 3)
 				{
 					if (xi == 2 || xi == 3)
 					{
-						barround += radiusbonus / anpassung;
+						bias += radiusbonus / anpassung;
 					}
 				}
 				// Counts liberties pos would have, including liberties gained from taking stones.
@@ -955,15 +955,15 @@ namespace CynoFen
 				}
 				if (freecnt < 3)
 				{
-					barround -= 1 / anpassung;
+					bias -= 1 / anpassung;
 				}
 				if (freecnt < 2)
 				{
-					barround -= 8 / anpassung;
+					bias -= 8 / anpassung;
 				}
 				if (n2cnt == 1 && xi == 1 && yi == 1)
 				{
-					barround -= 8 / anpassung;
+					bias -= 8 / anpassung;
 				}
 				if (n2cnt == 1 && neighborcnt3 < 3)
 				{
@@ -975,7 +975,7 @@ namespace CynoFen
 						{
 							if (playOutBoard.getdistance_int(nearGroup.myposition, pos) == 5 && neighborcnt3 == 1)
 							{
-								barround += 2.6 / anpassung;
+								bias += 2.6 / anpassung;
 							}
 						}
 					}
@@ -991,7 +991,7 @@ namespace CynoFen
 										&& playOutBoard.getdistance_int(neighbors3.ElementAt(1).Key, neighbors3.FirstOrDefault().Key) < 10;
 									if (!closepair)
 									{
-										barround += 3.6 / anpassung;
+										bias += 3.6 / anpassung;
 									}
 								}
 							}
@@ -1008,30 +1008,30 @@ namespace CynoFen
 							|| stonepos == playOutBoard.myboardsize * playOutBoard.myboardsize - 4 - 3 * playOutBoard.myboardsize
 							|| stonepos == playOutBoard.myboardsize * playOutBoard.myboardsize - 1 + 4 - 4 * playOutBoard.myboardsize)
 						{
-							barround += 0.5 / anpassung;
+							bias += 0.5 / anpassung;
 							if (neighborcnt3 == 1)
 							{
-								barround += 0.4 / anpassung;
+								bias += 0.4 / anpassung;
 							}
 						}
 					}
 					else
 					{
-						barround -= 5 / anpassung;
+						bias -= 5 / anpassung;
 					}
 				}
 				if (n1cnt == 2)
 				{
 					if (playOutBoard.myGroup[neighbors1.FirstOrDefault().Value].myColor == playOutBoard.myGroup[neighbors1.ElementAt(1).Value].myColor)
 					{
-						barround -= 5 / anpassung;
+						bias -= 5 / anpassung;
 					}
 				}
 				if (n2cnt == 2)
 				{
 					if (playOutBoard.myGroup[neighbors2.FirstOrDefault().Value].myColor == playOutBoard.myGroup[neighbors2.ElementAt(1).Value].myColor && Group.getLibertyCount_full(pos, myRootBoard, 3) <= 3)
 					{
-						barround -= 3 / anpassung;
+						bias -= 3 / anpassung;
 					}
 				}
 				if (((xi == 2 || xi == 3) && yi > 1) || ((yi == 2 || yi == 3) && xi > 1))
@@ -1040,28 +1040,28 @@ namespace CynoFen
 					{
 						if (playOutBoard.myGroup[neighbors3.FirstOrDefault().Value].myColor != myColor)
 						{
-							barround += 0.4 / anpassung;
+							bias += 0.4 / anpassung;
 						}
 					}
 					if (neighborcnt3 == 1 && n2cnt == 0)
 					{
 						if (playOutBoard.myGroup[neighbors3.FirstOrDefault().Value].myColor != myColor)
 						{
-							barround += 0.4 / anpassung;
+							bias += 0.4 / anpassung;
 						}
 					}
 					if (neighborcnt3 == 2 && n1cnt == 0)
 					{
 						if (playOutBoard.myGroup[neighbors3.FirstOrDefault().Value].myColor != playOutBoard.myGroup[neighbors3.ElementAt(1).Value].myColor)
 						{
-							barround += 0.4 / anpassung;
+							bias += 0.4 / anpassung;
 						}
 					}
 					if (neighborcnt3 == 2 && n2cnt == 0)
 					{
 						if (playOutBoard.myGroup[neighbors3.FirstOrDefault().Value].myColor != playOutBoard.myGroup[neighbors3.ElementAt(1).Value].myColor)
 						{
-							barround += 0.4 / anpassung;
+							bias += 0.4 / anpassung;
 						}
 					}
 					if (neighborcnt3 == 2 && n1cnt == 0)
@@ -1078,11 +1078,11 @@ namespace CynoFen
 									{
 										if (playOutBoard.getdistance_int(firstpos, secondpos) > 12)
 										{
-											barround += 0.8 / anpassung;
+											bias += 0.8 / anpassung;
 										}
 										if (playOutBoard.getdistance_int(firstpos, secondpos) > 20)
 										{
-											barround += 3 / anpassung;
+											bias += 3 / anpassung;
 										}
 									}
 								}
@@ -1107,7 +1107,7 @@ namespace CynoFen
 									{
 										if ((xi > yi && gx <= gy && gy != yi) || (yi > xi && gy <= gx && gx != xi))
 										{
-											barround += 3.2 / anpassung;
+											bias += 3.2 / anpassung;
 										}
 									}
 								}
@@ -1131,17 +1131,17 @@ namespace CynoFen
 							}
 							if (distinctGroups.Count >= 3)
 							{
-								barround += 1.6 / anpassung;
+								bias += 1.6 / anpassung;
 							}
 						}
 					}
 				}
 				if (xi > 3 && yi > 3 && myMoveHistory.Count < myRootBoard.myboardsize * myRootBoard.myboardsize / 5)
 				{
-					barround -= 1 / anpassung;
+					bias -= 1 / anpassung;
 					if (myMoveHistory.Count < myRootBoard.myboardsize * myRootBoard.myboardsize / 10)
 					{
-						barround -= 0.8 / anpassung / (myStartpos + 1) / (myStartpos + 1) / (myStartpos + 1);
+						bias -= 0.8 / anpassung / (myStartpos + 1) / (myStartpos + 1) / (myStartpos + 1);
 					}
 				}
 			}
@@ -1152,21 +1152,21 @@ namespace CynoFen
 			{
 				if (myMoveHistory.Count + playOutBoard.mymovehistory.Count < myRootBoard.myboardsize * myRootBoard.myboardsize / 5)
 				{
-					barround += ((-2d) / anpassung) / (myStartpos + 1) / (myStartpos + 1) / (myStartpos + 1); //-2, was am Rande so unattraktiv macht, dass man eher ein Feld weiter im Inneren spielt.
+					bias += ((-2d) / anpassung) / (myStartpos + 1) / (myStartpos + 1) / (myStartpos + 1); //-2, was am Rande so unattraktiv macht, dass man eher ein Feld weiter im Inneren spielt.
 				}
 			}
 			// An empty triangle at the root keeps no positive bias unless a capture rule fired.
-			if (myStartpos == 0 && playOutBoard.isEmptyTriangle(pos) && !capflag && barround > 0)
+			if (myStartpos == 0 && playOutBoard.isEmptyTriangle(pos) && !capflag && bias > 0)
 			{
-				barround = 0;
+				bias = 0;
 			}
-			barround = barround + newvalue; //Bonus putputten zum gesamtbias.
+			bias = bias + newvalue; //Bonus putputten zum gesamtbias.
 			if (myStartpos == 0)
 			{
 				// Cached for later selections at the root; see the read above.
-				myStartposBiasCache[myStartpos][pos] = barround * anpassung * myRootBoard.myGame.mysecondstothink / 19d;
+				myStartposBiasCache[myStartpos][pos] = bias * anpassung * myRootBoard.myGame.mysecondstothink / 19d;
 			}
-			return barround;
+			return bias;
 		}
 		/// <summary>
 		/// Prints the bias for each empty point, with stones shown as BB or WW. It calls
