@@ -547,12 +547,12 @@ namespace CynoFen
                     string thecolorstr = string.Empty;
                     color thecolor = color.white;
 
-                    string them;
+                    string thegenstr;
 
                     try
                     {
-                        them = input.ToLower().Replace("genmove", string.Empty).Trim();
-                        thecolorstr = them.Substring(0, 1);
+                        thegenstr = input.ToLower().Replace("genmove", string.Empty).Trim();
+                        thecolorstr = thegenstr.Substring(0, 1);
                         if (thecolorstr == "b")
                             thecolor = color.black;
                     }
@@ -813,7 +813,7 @@ namespace CynoFen
             // Outside the opening third of the game the komi used is the set komi plus one point
             // per handicap stone plus the greedy adjustment. With komi 7.5, handicap 2 and greedy
             // komi -3 that gives 6.5.
-            double thegreedyKomi = myKomi + myhandicap + this.mygreedyKomi;
+            double thedynamicKomi = myKomi + myhandicap + this.mygreedyKomi;
 
             // Tree.myMoveHistory decides the phase here, not myBoard.mymovehistory. The two may
             // differ, for example after handicap setup clears only the board history.
@@ -827,11 +827,11 @@ namespace CynoFen
                 // quotient. Each handicap stone weighs 8.5 extra points, fading out as the
                 // quotient approaches 1. With komi 7.5, no handicap and quotient 0.5 this gives
                 // 0.5 * 3.75 + 3.75 = 5.625.
-                thegreedyKomi = thequote * (myKomi / 2) + myKomi / 2 + (myhandicap) * 8.5 * (1-thequote) + myhandicap + mygreedyKomi;
+                thedynamicKomi = thequote * (myKomi / 2) + myKomi / 2 + (myhandicap) * 8.5 * (1-thequote) + myhandicap + mygreedyKomi;
             }
 
-            myDynamicKomi = thegreedyKomi;
-            return thegreedyKomi;
+            myDynamicKomi = thedynamicKomi;
+            return thedynamicKomi;
         }
 
     }

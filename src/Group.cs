@@ -543,21 +543,21 @@ namespace CynoFen
                 {
                     if (touched.Contains(eyecandidates[item]))
                     {
-                        foreach (int omg in eyecandidates.Keys)
+                        foreach (int sharedeye in eyecandidates.Keys)
                         {
-                            if (eyecandidates[omg] == eyecandidates[item])
+                            if (eyecandidates[sharedeye] == eyecandidates[item])
                             {
-                                myEyes[omg] = omg;
-                                if (mypotEye.ContainsKey(omg))
-                                    mypotEye.Remove(omg);
+                                myEyes[sharedeye] = sharedeye;
+                                if (mypotEye.ContainsKey(sharedeye))
+                                    mypotEye.Remove(sharedeye);
 
-                                board.myGroup[eyecandidates[item]].myEyes[omg] = omg;
-                                if (board.myGroup[eyecandidates[item]].mypotEye.ContainsKey(omg))
-                                    board.myGroup[eyecandidates[item]].mypotEye.Remove(omg);
+                                board.myGroup[eyecandidates[item]].myEyes[sharedeye] = sharedeye;
+                                if (board.myGroup[eyecandidates[item]].mypotEye.ContainsKey(sharedeye))
+                                    board.myGroup[eyecandidates[item]].mypotEye.Remove(sharedeye);
                               
                                 if (!mergegroups.Contains(eyecandidates[item]) && eyecandidates[item] != myposition)
                                     mergegroups.Add(eyecandidates[item]);
-                                removeFromEmptyFields(omg, board);
+                                removeFromEmptyFields(sharedeye, board);
                             }
                         }
                     }
